@@ -50,10 +50,10 @@ namespace discuzLogin
                 ws.Write(bytes, 0, bytes.Length);
                 ws.Close();
 
-                this.BBSResponse = (HttpWebResponse)BBSRequest.GetResponse();
+                using HttpWebResponse response = this.BBSResponse = (HttpWebResponse)BBSRequest.GetResponse();
 
-                Stream stream = this.BBSResponse.GetResponseStream();
-                StreamReader reader = new StreamReader(stream, System.Text.Encoding.Default);
+                using Stream stream = this.BBSResponse.GetResponseStream();
+                using StreamReader reader = new StreamReader(stream, System.Text.Encoding.Default);
 
                 this.responseHTML = reader.ReadToEnd();
 
