@@ -11,7 +11,7 @@ namespace discuzLogin
         private HttpWebRequest BBSRequest = null;
         private HttpWebResponse BBSResponse = null;
 
-        private CookieCollection gCookieCollention = null;//CookieCollection
+        private CookieCollection cookieCollection = null;//CookieCollection
         private string responseHTML = string.Empty;
 
 
@@ -60,13 +60,13 @@ namespace discuzLogin
 
                 // Holds only this response's cookies; cookies from earlier sign-ins are replaced,
                 // not merged.
-                this.gCookieCollention = this.BBSResponse.Cookies;
+                this.cookieCollection = this.BBSResponse.Cookies;
 
-                return this.gCookieCollention;
+                return this.cookieCollection;
             }
             catch (Exception)
             {
-                return this.gCookieCollention;
+                return this.cookieCollection;
             }
 
         }
